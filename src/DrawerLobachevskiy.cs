@@ -184,7 +184,11 @@ public static class DrawerLobachevskiy
 				tangentialPoint = Intersector.Intersect(bestCircle.GetTangentWhenOnCircle(output[0]),Line.Base)[0];
 			}
 			catch {
-				throw new NotFiniteNumberException("Перпендикуляр как всегда ломается");
+				// At the top of the half-circle the tangent is level and never meets the axis: the
+				// perpendicular is then the vertical through c.
+				temp2 = new Vector(c.x, c.y * 2);
+				DrawLine(temp2, c, lineRenderer);
+				return temp2;
 			}
 
 			var circle2 = new Circle(tangentialPoint, c);
