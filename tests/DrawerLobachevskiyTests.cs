@@ -54,26 +54,19 @@ public class DrawerLobachevskiyTests
 	}
 
 	[Theory]
-	[InlineData(2, 2)] // off the line
-	[InlineData(0.5, 3)] // straight above the centre
-	[InlineData(-0.5, 1)] // on the line
-	[InlineData(0.5, 1.118033988749895)] // on the line, at its top
-	public void DrawPerpendicularPassesThePointAtRightAngles(double x, double y)
+	[InlineData(0, 1, 1, 1, 2, 2)] // off the line
+	[InlineData(0, 1, 1, 1, 0.5, 3)] // straight above the centre
+	[InlineData(0, 1, 1, 1, -0.5, 1)] // on the line
+	[InlineData(0, 1, 1, 1, 0.5, 1.118033988749895)] // on the line, at its top
+	[InlineData(1, 1, 1, 2, 3, 1)] // to a vertical line
+	public void DrawPerpendicularPassesThePointAtRightAngles(double ax, double ay, double bx, double by, double x, double y)
 	{
-		var c = new Vector(x, y);
+		Vector a = new Vector(ax, ay), b = new Vector(bx, by), c = new Vector(x, y);
 		var other = new Vector();
-		var points = Draw(lineRenderer => other = DrawerLobachevskiy.DrawPerpendicular(A, B, c, lineRenderer));
+		var points = Draw(lineRenderer => other = DrawerLobachevskiy.DrawPerpendicular(a, b, c, lineRenderer));
 		Assert.True(DrawerEvklid.IsNormal(other, true));
-		AssertRightAngle(A, B, c, other);
+		AssertRightAngle(a, b, c, other);
 		AssertOnGeodesic(c, other, points);
-	}
-
-	[Fact]
-	public void DrawPerpendicularToAVerticalLineIsCentredOnItsFoot()
-	{
-		var c = new Vector(3, 1);
-		var other = DrawerLobachevskiy.DrawPerpendicular(new Vector(1, 1), new Vector(1, 2), c, new UnityEngine.GameObject("test").AddComponent<UnityEngine.LineRenderer>());
-		AssertNear(new Vector(1, 0), Centre(c, other));
 	}
 
 	[Fact]
