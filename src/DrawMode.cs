@@ -103,7 +103,7 @@ public abstract class DrawMode
 		{
 			Vector start = points[i - 1];
 			var along = (Vector)points[i] - start;
-			var lengthSquare = along.x * along.x + along.y * along.y;
+			var lengthSquare = DrawerEvklid.GetRadius(start, points[i], false);
 			// The share of the segment at which the point nearest the mouse lies.
 			var share = lengthSquare > 0 ? Math.Clamp(((mouse.x - start.x) * along.x + (mouse.y - start.y) * along.y) / lengthSquare, 0, 1) : 0;
 			distance = Math.Min(distance, DrawerEvklid.GetRadius(start + along * share, mouse, true));
