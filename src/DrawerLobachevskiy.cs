@@ -38,7 +38,7 @@ public static class DrawerLobachevskiy
 	public static Vector GetLeftPointOfLine(Vector point1, Vector point2) {
 		var center = GetLineCenter(point1, point2);
 		point1 -= center;
-		var radius = (double)Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
+		var radius = Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
 		return center - new Vector(radius, 0);
 	}
 	public static Vector GetNewPointOnLine(Vector point1, Vector point2) {
@@ -59,7 +59,7 @@ public static class DrawerLobachevskiy
 	public static Vector GetRightPointOfLine(Vector point1, Vector point2) {
 		var center = GetLineCenter(point1, point2);
 		point1 -= center;
-		var radius = (double)Math.Sqrt(point1.x*point1.x+point1.y*point1.y);
+		var radius = Math.Sqrt(point1.x*point1.x+point1.y*point1.y);
 		return center + new Vector(radius, 0);
 	}
 	public static Vector GetEvklidCenterOfCircle(Vector center,Vector point)
@@ -159,16 +159,16 @@ public static class DrawerLobachevskiy
 
 		}
 
-		var bestCircle = GetCircleFromLine(a, b);
+		var lineCircle = GetCircleFromLine(a, b);
 
-		var line = new Section(bestCircle.Center, c);
+		var line = new Section(lineCircle.Center, c);
 
-		var bestCircle2 = bestCircle;
+		var inversionCircle = lineCircle;
 		// Inversion in the line's circle: the radius r²/d places output[0] at the inverse of c
 		// along the ray from the centre.
-		bestCircle2.r = bestCircle2.r * bestCircle2.r / line.Size(true);
+		inversionCircle.r = inversionCircle.r * inversionCircle.r / line.Size(true);
 
-		var output = Intersector.Intersect((Line)line,bestCircle2);
+		var output = Intersector.Intersect((Line)line,inversionCircle);
 
 		// Keeps the intersection above the axis first.
 		if (output[0].y < 0) {
@@ -181,7 +181,7 @@ public static class DrawerLobachevskiy
 			
 			Vector tangentialPoint;
 			try {
-				tangentialPoint = Intersector.Intersect(bestCircle.GetTangentWhenOnCircle(output[0]),Line.Base)[0];
+				tangentialPoint = Intersector.Intersect(lineCircle.GetTangentWhenOnCircle(output[0]),Line.Base)[0];
 			}
 			catch {
 				// At the top of the half-circle the tangent is level and never meets the axis: the
