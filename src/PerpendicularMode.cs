@@ -18,14 +18,14 @@ public class PerpendicularMode : DrawMode
 	{
 		parameters[2][0] = DrawerLobachevskiy.DrawPerpendicular(parameters[0][0], parameters[0][1], parameters[1][0], lineRenderer);
 		parameters[2][1] = parameters[1][0];
-        var DirectionCircle = DrawerLobachevskiy.GetCircleFromLine(parameters[0][0], parameters[0][1]);
+        var directionCircle = DrawerLobachevskiy.GetCircleFromLine(parameters[0][0], parameters[0][1]);
 
         double x1 = parameters[1][0].x;
         double y1 = parameters[1][0].y;
 
         // Swaps the pair so the result's direction depends on which side of the line the point
         // lies and on the line's orientation.
-        if ((DrawerLobachevskiy.IsVertical(parameters[0][0], parameters[0][1]) || (x1 - DirectionCircle.x) * (x1 - DirectionCircle.x) + (y1 - DirectionCircle.y) * (y1 - DirectionCircle.y) - DirectionCircle.r * DirectionCircle.r < 0) != DirectionCircle.flag) {
+        if ((DrawerLobachevskiy.IsVertical(parameters[0][0], parameters[0][1]) || (x1 - directionCircle.x) * (x1 - directionCircle.x) + (y1 - directionCircle.y) * (y1 - directionCircle.y) - directionCircle.r * directionCircle.r < 0) != directionCircle.flag) {
             (parameters[2][1], parameters[2][0]) = (parameters[2][0], parameters[2][1]);
         }
     }
